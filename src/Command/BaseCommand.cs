@@ -1,4 +1,4 @@
-using FrameworkPresentation.Shared.Services;using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface;using System;using System.Collections.Generic;using System.ComponentModel;using System.Linq;using System.Text;using System.Threading.Tasks;using System.Windows.Input;using Framework.Presentation.PWAComponents.Pages;using Framework.Presentation.PWAComponents.Components;
+using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface;using System;using System.Collections.Generic;using System.ComponentModel;using System.Linq;using System.Text;using System.Threading.Tasks;using System.Windows.Input;using Framework.Presentation.PWAComponents.Components;
 
 
 

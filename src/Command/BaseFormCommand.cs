@@ -1,4 +1,4 @@
-using FrameworkPresentation.Shared.Services;using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface;using Framework.Presentation.PWAComponents.Components;using Framework.Presentation.PWAComponents.Pages;using Framework.Presentation.PWAComponents.Command;using System;using System.Collections.Generic;using System.ComponentModel;using System.Linq;using System.Security.Principal;using System.Text;using System.Threading.Tasks;
+using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface;using Framework.Presentation.PWAComponents.Components;using Framework.Presentation.PWAComponents.Command;using System;using System.Collections.Generic;using System.ComponentModel;using System.Linq;using System.Security.Principal;using System.Text;using System.Threading.Tasks;
 
 
 

@@ -1,6 +1,6 @@
-using FrameworkPresentation.Shared.Services;using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface;using System;using System.Collections.Generic;using System.ComponentModel;using System.Linq;using System.Security.Principal;using System.Text;using System.Threading.Tasks;
+using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface;using System;using System.Collections.Generic;using System.ComponentModel;using System.Linq;using System.Security.Principal;using System.Text;using System.Threading.Tasks;
 
-using Framework.Presentation.PWAComponents.Pages;using Framework.Presentation.PWA.Shared.Roles;
+using Framework.Presentation.PWA.Shared.Roles;
 
 namespace Framework.Presentation.PWAComponents.Command
 {

@@ -1,9 +1,9 @@
-using FrameworkPresentation.Shared.Services;using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface; using System;
+using FrameworkPresentation.Shared.Global; using Framework.Presentation.PWA.Shared.Interface; using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
-using Framework.Presentation.PWAComponents.Pages;
+
 using Framework.Presentation.PWA.Shared.Roles;
 
 namespace Framework.Presentation.PWAComponents.Command

@@ -211,6 +211,18 @@ namespace Framework.Presentation.PWAComponents.Components
         {
         }
 
+        public virtual async Task BindBaseData(CancellationToken cancellationToken)
+        {
+        }
+
+        public virtual async Task AfterBindBaseData(CancellationToken cancellationToken)
+        {
+        }
+
+        public virtual async Task GetData(List<Object> rows, CancellationToken cancellationToken)
+        {
+        }
+
         protected override Task OnAfterRenderAsync(bool firstRender)
         {
             return base.OnAfterRenderAsync(firstRender);

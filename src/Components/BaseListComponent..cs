@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Framework.Presentation.PWAComponents.DefaultCommands;
 using Telerik.Blazor.Components;
-using Framework.Presentation.PWAComponents.Models;
 using Telerik.Blazor;
 using Framework.Presentation.PWAComponents.Command;
 using Microsoft.AspNetCore.Components.Web;

@@ -17,5 +17,10 @@ namespace Framework.Presentation.PWAComponents.Components
         /// Null means no sort direction has been chosen.
         /// </summary>
         public bool? IsAssending { get; set; } = null;
+
+        /// <summary>
+        /// The search term the list reads with while the grid sends no filters of its own.
+        /// </summary>
+        public string SearchTerm { get; set; }
     }
 }
