@@ -17,7 +17,6 @@ using System.Threading;
 using System.ComponentModel.DataAnnotations;
 using Framework.Presentation.PWAComponents.Controls;
 using Microsoft.AspNetCore.Components.Forms;
-using LormeTix.Modules.Identity.Application.DTO.User;
 
 namespace Framework.Presentation.PWAComponents.Components
 {
@@ -292,8 +291,7 @@ namespace Framework.Presentation.PWAComponents.Components
                 }
             }
            
-            // cancellationToken is never assigned in this class, so a subclass has to create it
-            // before the grid first reads, or this line throws.
+            cancellationToken = new CancellationTokenSource();
             var serverResult = await GetData(filter, args.Request.Page, args.Request.PageSize, sortBy, isAssending, cancellationToken.Token);
             // A null result leaves args.Data and args.Total unset; this is what happens with the
             // default GetData.
@@ -325,6 +323,7 @@ namespace Framework.Presentation.PWAComponents.Components
             _TokenManager.ApplicationOrDomainChanged += _TokenManager_ApplicationOrDomainChanged;
             
             base.OnInitialized();
+            SelectedItems = SelectedItems;
         }
 
         private void _TokenManager_ApplicationOrDomainChanged(object sender, EventArgs e)
