@@ -7,7 +7,6 @@ using FrameworkPresentation.Shared;
 using FrameworkPresentation.Shared.Global;
 
 var builder = WebApplication.CreateBuilder(args);
-builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
 
 var tokenManager = new ExampleTokenManager();
