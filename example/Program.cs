@@ -7,6 +7,7 @@ using FrameworkPresentation.Shared;
 using FrameworkPresentation.Shared.Global;
 
 var builder = WebApplication.CreateBuilder(args);
+builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
 
 var tokenManager = new ExampleTokenManager();
