@@ -50,7 +50,8 @@ namespace Framework.Presentation.PWAComponents.Command
         private Guid uniqueId;
         /// <summary>
         /// Changes raise PropertyChanged under the name "UniqueId", not "ID", so listeners must
-        /// watch that name.
+        /// watch that name. Child roles linked to the old ID follow the new one, so children added
+        /// from a base constructor, before a derived constructor sets ID, keep their link.
         /// </summary>
         public Guid ID
         {
@@ -60,7 +61,8 @@ namespace Framework.Presentation.PWAComponents.Command
 
                 if (uniqueId != value)
                 {
-
+                    foreach (var childRole in ChildRoles.Where(c => c.ParentID == uniqueId))
+                        childRole.ParentID = value;
                     uniqueId = value;
                     OnPropertyChanged(new PropertyChangedEventArgs("UniqueId"));
 

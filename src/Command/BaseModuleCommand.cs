@@ -21,7 +21,8 @@ namespace Framework.Presentation.PWAComponents.Command
 
         /// <summary>
         /// RegisterApplicationRoles runs from the base constructor before a derived constructor
-        /// body, so derived fields and ID are not yet set there.
+        /// body, so derived fields and ID are not yet set there; the roles' parent link follows ID
+        /// once it is set.
         /// </summary>
         public BaseModuleCommand()
         {
@@ -43,7 +44,7 @@ namespace Framework.Presentation.PWAComponents.Command
 
         /// <summary>
         /// uniqueId must be a valid Guid string or the Guid constructor throws; the new role's
-        /// parent is this command's ID at call time.
+        /// parent is this command's ID at call time, and follows it when ID changes.
         /// </summary>
         public void RegisterApplicationRole(string caption, string uniqueId)
         {
@@ -84,7 +85,7 @@ namespace Framework.Presentation.PWAComponents.Command
 
         /// <summary>
         /// This constructor sets ID after the base constructor, so role registration sees an empty
-        /// ID.
+        /// ID; the registered roles then follow the ID set here.
         /// </summary>
         public DynamicModuleCommand(string caption , Guid  id, string url , Type type)
         {

@@ -61,7 +61,7 @@ namespace Framework.Presentation.PWAComponents.Command
         {
             IBaseApplicationRole baseApplicationRole = moduleCommand as IBaseApplicationRole;
             // The parent link takes the group ID at call time; if called from the constructor, ID
-            // is still empty.
+            // is still empty and the link follows ID once it is set.
             baseApplicationRole.ParentID = ID;
             ChildRoles.Add(baseApplicationRole);
 

@@ -69,10 +69,10 @@ namespace Framework.Presentation.PWAComponents.Tests
             Assert.Equal(module.ID, group.ParentID);
             var command = (RowsCommand)group.ModuleCommands.Single();
             Assert.Same(command, group.ChildRoles.Single());
-            // The group's ID is set in its constructor body, after the base constructor added the command.
-            Assert.Equal(Guid.Empty, command.ParentID);
+            // The group and the command set their IDs in their constructor bodies, after their children were added.
+            Assert.Equal(group.ID, command.ParentID);
             var role = (BaseApplicationRole)command.ChildRoles.Single();
-            Assert.Equal(("Delete rows", RowsCommand.DeleteRole, Guid.Empty), (role.Caption, role.ID, role.ParentID));
+            Assert.Equal(("Delete rows", RowsCommand.DeleteRole, RowsCommand.CommandId), (role.Caption, role.ID, role.ParentID));
         }
 
         [Fact]

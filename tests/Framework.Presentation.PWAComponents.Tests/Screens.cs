@@ -141,6 +141,13 @@ namespace Framework.Presentation.PWAComponents.Tests
     public class RowsCommand : BaseModuleCommand
     {
         public static readonly Guid DeleteRole = new Guid("c0000000-0000-0000-0000-000000000003");
+        public static readonly Guid CommandId = new Guid("c0000000-0000-0000-0000-000000000004");
+
+        public RowsCommand()
+        {
+            ID = CommandId;
+        }
+
         public override Type Type => typeof(RowList);
         public override string URL => "Rows/List";
         public override object InitParameter => null;
