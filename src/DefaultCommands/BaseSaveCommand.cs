@@ -6,8 +6,7 @@ using Telerik.SvgIcons;
 namespace Framework.Presentation.PWAComponents.DefaultCommands
 {
     /// <summary>
-    /// Save button with the same Insert or Update rule as save-and-new, but its constructor does
-    /// not subscribe to FormStateChanged.
+    /// Save button with the same Insert or Update rule as save-and-new.
     /// </summary>
     public class BaseSaveCommand : Command.BaseFormCommand
     {
@@ -15,6 +14,7 @@ namespace Framework.Presentation.PWAComponents.DefaultCommands
         {
             this.Caption = "ذخیره";
             this.Icon = SvgIcon.Save;
+            this.ParentComponent.FormStateChanged += new EventHandler(ParentForm_FormStateChanged);
         }
         private void ParentForm_FormStateChanged(object sender, EventArgs e)
         {

@@ -95,17 +95,19 @@ namespace Framework.Presentation.PWAComponents.Tests
             var form = new BaseComponent();
             var edit = new BaseEditCommand(form);
             var saveAndNew = new BaseSaveAndNewCommand(form);
-            var others = new BaseFormCommand[] { new BaseNewCommand(form), new BaseSaveCommand(form), new BaseCancelCommand(form), new BaseDeleteCommand(form) };
-            Assert.Equal(new object[] { "ویرایش", SvgIcon.Pencil, "ذخیره و ایجاد", SvgIcon.Save }, new[] { edit.Caption, edit.Icon, saveAndNew.Caption, saveAndNew.Icon });
-            Assert.Equal(new object[] { "جدید", SvgIcon.Plus, "ذخیره", SvgIcon.Save, "انصراف", SvgIcon.Cancel, "حذف", SvgIcon.X },
+            var save = new BaseSaveCommand(form);
+            var others = new BaseFormCommand[] { new BaseNewCommand(form), new BaseCancelCommand(form), new BaseDeleteCommand(form) };
+            Assert.Equal(new object[] { "ویرایش", SvgIcon.Pencil, "ذخیره و ایجاد", SvgIcon.Save, "ذخیره", SvgIcon.Save },
+                new[] { edit.Caption, edit.Icon, saveAndNew.Caption, saveAndNew.Icon, save.Caption, save.Icon });
+            Assert.Equal(new object[] { "جدید", SvgIcon.Plus, "انصراف", SvgIcon.Cancel, "حذف", SvgIcon.X },
                 others.SelectMany(c => new[] { c.Caption, c.Icon }));
 
             form.FormState = FormState.Insert;
-            Assert.Equal((false, true), (edit.Enabled, saveAndNew.Enabled));
+            Assert.Equal((false, true, true), (edit.Enabled, saveAndNew.Enabled, save.Enabled));
             form.FormState = FormState.Show;
-            Assert.Equal((true, false), (edit.Enabled, saveAndNew.Enabled));
+            Assert.Equal((true, false, false), (edit.Enabled, saveAndNew.Enabled, save.Enabled));
             form.FormState = FormState.Update;
-            Assert.Equal((false, true), (edit.Enabled, saveAndNew.Enabled));
+            Assert.Equal((false, true, true), (edit.Enabled, saveAndNew.Enabled, save.Enabled));
             Assert.All(others, c => Assert.True(c.Enabled));
         }
 
