@@ -117,9 +117,13 @@ namespace Framework.Presentation.PWAComponents.Components
             get { return commands; }
             set
             {
-                commands = value;
-                // Every assignment notifies the parent; the returned task is not awaited.
-                CommandsChanged.InvokeAsync(commands);
+                // Only a new list notifies the parent, so a parent that binds Commands and passes
+                // the same list back does not start another round; the task is not awaited.
+                if (commands != value)
+                {
+                    commands = value;
+                    CommandsChanged.InvokeAsync(commands);
+                }
             }
         }
 
@@ -132,8 +136,11 @@ namespace Framework.Presentation.PWAComponents.Components
         [Parameter]
         public string PageTitle { get { return pageTitle; } set 
         {
-            pageTitle = value;
-            this.PageTitleChanged.InvokeAsync(value);
+            if (pageTitle != value)
+            {
+                pageTitle = value;
+                this.PageTitleChanged.InvokeAsync(value);
+            }
         } }
 
         [Parameter]

@@ -19,6 +19,27 @@ namespace Framework.Presentation.PWAComponents.Tests
         public override void RegisterCommands() => RegisterCommand(Commands[0], GoId.ToString());
     }
 
+    // A caller that two-way binds the page's commands and title; it stops rendering after ten renders.
+    public class BindingParent : ComponentBase
+    {
+        public List<BaseFormCommand> Commands = new List<BaseFormCommand>();
+        public string Title;
+        public int Renders;
+
+        protected override bool ShouldRender() => Renders < 10;
+
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        {
+            Renders++;
+            builder.OpenComponent<Page>(0);
+            builder.AddComponentParameter(1, "Commands", Commands);
+            builder.AddComponentParameter(2, "CommandsChanged", EventCallback.Factory.Create<List<BaseFormCommand>>(this, c => Commands = c));
+            builder.AddComponentParameter(3, "PageTitle", Title);
+            builder.AddComponentParameter(4, "PageTitleChanged", EventCallback.Factory.Create<string>(this, t => Title = t));
+            builder.CloseComponent();
+        }
+    }
+
     public class ComponentTests : LibraryTest
     {
         [Fact]
@@ -33,6 +54,10 @@ namespace Framework.Presentation.PWAComponents.Tests
             page.Instance.ShowOverlay();
             page.Instance.CloseOverlay();
             Assert.Equal(new[] { true, false }, Overlay);
+
+            var parent = Render<BindingParent>().Instance;
+            Assert.Equal(("Page", "Go"), (parent.Title, parent.Commands.Single().Caption));
+            Assert.True(parent.Renders < 5, parent.Renders + " renders");
         }
 
         [Fact]
