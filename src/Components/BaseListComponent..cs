@@ -134,7 +134,7 @@ namespace Framework.Presentation.PWAComponents.Components
         public override void AddCommands()
         {
             // With list commands turned off, NewCommand and EditCommand stay null, and a row
-            // double-click then throws.
+            // double-click then does nothing.
             if (EnableListCommands)
             {
                 NewCommand = new BaseNewCommand(this);
@@ -161,7 +161,7 @@ namespace Framework.Presentation.PWAComponents.Components
 
         public void OnRowDoubleClickHandler(GridRowClickEventArgs args)
         {
-            EditCommand.ExecuteIfCanExecute();
+            EditCommand?.ExecuteIfCanExecute();
         }
 
 
@@ -318,8 +318,7 @@ namespace Framework.Presentation.PWAComponents.Components
             SetPopupSize();
 
             FormStateChanging += BaseListComponent_FormStateChanging;
-            // The handler added here is not removed in Dispose, so the token manager keeps a
-            // reference to this component after it is disposed.
+            // The handler added here is removed in Dispose.
             _TokenManager.ApplicationOrDomainChanged += _TokenManager_ApplicationOrDomainChanged;
             
             base.OnInitialized();
@@ -370,6 +369,7 @@ namespace Framework.Presentation.PWAComponents.Components
         public void Dispose()
         {
             shouldLoad = false;
+            _TokenManager.ApplicationOrDomainChanged -= _TokenManager_ApplicationOrDomainChanged;
         }
     }
 

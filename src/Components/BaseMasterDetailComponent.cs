@@ -195,9 +195,11 @@ namespace Framework.Presentation.PWAComponents.Components
             {
                 __builder.OpenComponent<MainToolBar>(5);
                 // The captured reference is used by the CommandsChanged handlers; it stays null
-                // until after the first render.
+                // until after the first render. A toolbar shown again after being hidden takes
+                // over the buttons the handlers added to the hidden one.
                 __builder.AddComponentReferenceCapture(6, (__value) => {
-                    
+                    if (mainToolBar != null && mainToolBar != __value)
+                        ((Framework.Presentation.PWAComponents.Components.Toolbar.MainToolBar)__value).DynamicButtons = mainToolBar.DynamicButtons;
                     ((Framework.Presentation.PWAComponents.Components.BaseMasterDetailComponent)(this)).mainToolBar = (Framework.Presentation.PWAComponents.Components.Toolbar.MainToolBar)__value;
 
                 }

@@ -62,6 +62,10 @@ namespace Framework.Presentation.PWAComponents.Tests
             Assert.Empty(host.FindAll(".k-window"));
             host.InvokeAsync(Tokens.ChangeDomain);
             host.WaitForAssertion(() => Assert.Equal(3, list.Reads.Count));
+
+            host.Render(p => p.Add(h => h.Component, "inplace"));
+            host.InvokeAsync(Tokens.ChangeDomain);
+            Assert.Equal(3, list.Reads.Count);
         }
 
         [Fact]
@@ -94,6 +98,20 @@ namespace Framework.Presentation.PWAComponents.Tests
             Press(host, Save);
             host.WaitForAssertion(() => Assert.Equal(new[] { "+ " + New, "✎ " + Edit }, Buttons(host, ".toolbar")));
             host.WaitForAssertion(() => Assert.Equal(3, host.FindAll("tbody tr").Count));
+        }
+
+        [Fact]
+        public void ListWithoutListCommandsHidesTheToolbarUntilItSendsCommands()
+        {
+            var host = RenderHost("rows", "plain");
+            var list = host.FindComponent<PlainRowList>().Instance;
+            host.WaitForAssertion(() => Assert.Equal(3, host.FindAll("tbody tr").Count));
+            Assert.Empty(host.FindAll(".toolbar"));
+            host.FindAll("tbody tr")[0].DoubleClick();
+            Assert.Empty(host.FindAll(".k-window"));
+            list.Commands.Add(new Command.BaseFormCommand(list) { Caption = "Later" });
+            host.FindAll("tbody tr")[0].Click();
+            host.WaitForAssertion(() => Assert.Equal(new[] { "Later" }, Buttons(host, ".toolbar")));
         }
 
         [Fact]

@@ -76,6 +76,11 @@ namespace Framework.Presentation.PWAComponents.Tests
         public override bool DetialIsPopup => false;
     }
 
+    public class PlainRowList : RowList
+    {
+        public override bool EnableListCommands => false;
+    }
+
     public class RowForm : BaseDetialComponent<Row, Row>
     {
         [Parameter]
@@ -133,6 +138,7 @@ namespace Framework.Presentation.PWAComponents.Tests
             ID = new Guid("c0000000-0000-0000-0000-000000000002");
             DynamicModuleCommands.Add(new DynamicModuleCommand("Shadow", Guid.NewGuid(), "rows/list/1", typeof(InPlaceRowList)));
             DynamicModuleCommands.Add(new DynamicModuleCommand("In place", Guid.NewGuid(), "rows/inplace/1", typeof(InPlaceRowList)));
+            DynamicModuleCommands.Add(new DynamicModuleCommand("Plain", Guid.NewGuid(), "rows/plain/1", typeof(PlainRowList)));
         }
 
         public override void AddModuleCommands() => AddModuleCommand(new RowsCommand());
