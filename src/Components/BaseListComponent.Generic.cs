@@ -76,18 +76,18 @@ namespace Framework.Presentation.PWAComponents.Components
 
 
 
-        IEnumerable<T> girdSelectedItems = new List<T>();
+        IEnumerable<T> gridSelectedItems = new List<T>();
 
         [Parameter]
         public IEnumerable<T> GridSelectedItems
         {
-            get { return girdSelectedItems; }
+            get { return gridSelectedItems; }
             set
             {
                 // The same collection is stored as the grid selection and passed through the
                 // SelectedItems setter, so the Edit command and the commands notification follow a
                 // grid selection too.
-                SelectedItems = girdSelectedItems = value;
+                SelectedItems = gridSelectedItems = value;
             }
         }
 
