@@ -199,8 +199,8 @@ namespace Framework.Presentation.PWAComponents.Components
                 // over the buttons the handlers added to the hidden one.
                 __builder.AddComponentReferenceCapture(6, (__value) => {
                     if (mainToolBar != null && mainToolBar != __value)
-                        ((Framework.Presentation.PWAComponents.Components.Toolbar.MainToolBar)__value).DynamicButtons = mainToolBar.DynamicButtons;
-                    ((Framework.Presentation.PWAComponents.Components.BaseMasterDetailComponent)(this)).mainToolBar = (Framework.Presentation.PWAComponents.Components.Toolbar.MainToolBar)__value;
+                        ((MainToolBar)__value).DynamicButtons = mainToolBar.DynamicButtons;
+                    mainToolBar = (MainToolBar)__value;
 
                 }
 
@@ -263,7 +263,7 @@ namespace Framework.Presentation.PWAComponents.Components
                 // because this reference exists only after the window content has rendered.
                 __builder2.AddComponentReferenceCapture(36, (__value) => {
                     
-                    ((Framework.Presentation.PWAComponents.Components.BaseMasterDetailComponent)(this)).popupToolBar = (Framework.Presentation.PWAComponents.Components.Toolbar.MainToolBar)__value;
+                    popupToolBar = (MainToolBar)__value;
                 }
 
                 );
@@ -333,15 +333,15 @@ namespace Framework.Presentation.PWAComponents.Components
                 {
                     if (typeof(Type) == item.PropertyType)
                     {
-                        var myMasterType = (Type)(item.GetValue(masterCommand));
-                        builder.OpenComponent(0, myMasterType);
+                        var masterType = (Type)(item.GetValue(masterCommand));
+                        builder.OpenComponent(0, masterType);
 
-                        var defmethodType = myMasterType.GetProperties();
+                        var masterProperties = masterType.GetProperties();
 
                         // Each parameter is passed only if the list type declares a property with
                         // that name. Without this check, Blazor throws when it sets an unknown
                         // parameter.
-                        if (defmethodType.Any(c => c.Name == "PageTitleChanged") == true)
+                        if (masterProperties.Any(c => c.Name == "PageTitleChanged") == true)
                         {
                             builder.AddAttribute(1, "PageTitleChanged", EventCallback.Factory.Create<string>(this, new Action<string>(value =>
                             {
@@ -350,13 +350,13 @@ namespace Framework.Presentation.PWAComponents.Components
                             })));
                         }
 
-                        if (defmethodType.Any(c => c.Name == "FormState") == true)
+                        if (masterProperties.Any(c => c.Name == "FormState") == true)
                         {
                             builder.AddAttribute(1, "FormState", this.CurrentFormState);
                         }
                         // A list that declares no OnCommand cannot send commands, so the main
                         // toolbar is hidden for it.
-                        if (defmethodType.Any(c => c.Name == "OnCommand") == true)
+                        if (masterProperties.Any(c => c.Name == "OnCommand") == true)
                         {
                             builder.AddAttribute(0, "OnCommand", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<ComponentEvent>(this, new Action<ComponentEvent>(value =>
                             {
@@ -369,12 +369,12 @@ namespace Framework.Presentation.PWAComponents.Components
                         }
 
 
-                        if (defmethodType.Any(c => c.Name == "IdToFind") == true)
+                        if (masterProperties.Any(c => c.Name == "IdToFind") == true)
                         {
 
                             builder.AddAttribute(1, "IdToFind", this.IdToFind);
                         }
-                        if (defmethodType.Any(c => c.Name == "OldListState") == true)
+                        if (masterProperties.Any(c => c.Name == "OldListState") == true)
                         {
 
                             builder.AddAttribute(1, "OldListState", this.OldListState);
@@ -385,7 +385,7 @@ namespace Framework.Presentation.PWAComponents.Components
 
                         // Width changes from the list go straight into the current window width,
                         // so an open popup resizes at once.
-                        if (defmethodType.Any(c => c.Name == "PopupLargeWidthChanged") == true)
+                        if (masterProperties.Any(c => c.Name == "PopupLargeWidthChanged") == true)
                         {
                             builder.AddAttribute(1, "PopupLargeWidthChanged", EventCallback.Factory.Create<string>(this, new Action<string>(value =>
                             {
@@ -393,7 +393,7 @@ namespace Framework.Presentation.PWAComponents.Components
                                 this.UpdateFormLayout();
                             })));
                         }
-                        if (defmethodType.Any(c => c.Name == "PopupSmalWidthChanged") == true)
+                        if (masterProperties.Any(c => c.Name == "PopupSmalWidthChanged") == true)
                         {
                             builder.AddAttribute(1, "PopupSmalWidthChanged", EventCallback.Factory.Create<string>(this, new Action<string>(value =>
                             {
@@ -401,7 +401,7 @@ namespace Framework.Presentation.PWAComponents.Components
                                              this.UpdateFormLayout();
                             })));
                         }
-                        if (defmethodType.Any(c => c.Name == "PopupVeryLargeWidthChanged") == true)
+                        if (masterProperties.Any(c => c.Name == "PopupVeryLargeWidthChanged") == true)
                         {
                             builder.AddAttribute(1, "PopupVeryLargeWidthChanged", EventCallback.Factory.Create<string>(this, new Action<string>(value =>
                             {
@@ -447,9 +447,9 @@ namespace Framework.Presentation.PWAComponents.Components
                     {
 
                         mainToolBar.DynamicButtons.Clear();
-                        foreach (var temp in DetialCommands)
+                        foreach (var command in DetialCommands)
                         {
-                            mainToolBar.AddDynamicButton(temp);
+                            mainToolBar.AddDynamicButton(command);
                         }
                     }
                 })));
@@ -479,10 +479,10 @@ namespace Framework.Presentation.PWAComponents.Components
 
             };
         }
-        private List<BaseFormCommand> mianCommands = new List<BaseFormCommand>();
+        private List<BaseFormCommand> mainCommands = new List<BaseFormCommand>();
 
         private List<BaseFormCommand> detialCommands = new List<BaseFormCommand>();
-        public List<BaseFormCommand> MainCommands { get => mianCommands; set => mianCommands = value; }
+        public List<BaseFormCommand> MainCommands { get => mainCommands; set => mainCommands = value; }
 
         public List<BaseFormCommand> DetialCommands { get => detialCommands; set => detialCommands = value; }
         [Parameter]
@@ -549,7 +549,6 @@ namespace Framework.Presentation.PWAComponents.Components
             }
             if (value.CommandName == "CommandsChanged")
             {
-                var type = value.Values[1].GetType();
                 var collCommand = ((List<object>)value.Values[1]).Cast<BaseFormCommand>().ToList();
                 OldListState = (ListState)value.Values[0];
                 MainCommands.Clear();
@@ -570,9 +569,9 @@ namespace Framework.Presentation.PWAComponents.Components
                 // handler returns, so the added buttons are included.
                 StateHasChanged();
 
-                foreach (var temp in MainCommands)
+                foreach (var command in MainCommands)
                 {
-                    mainToolBar.AddDynamicButton(temp);
+                    mainToolBar.AddDynamicButton(command);
                 }
             }
 
@@ -606,9 +605,9 @@ namespace Framework.Presentation.PWAComponents.Components
             if (popupToolBar != null && DetialIsPopup == true && ShowDetail == true)
             {
                 popupToolBar.DynamicButtons = new List<Microsoft.AspNetCore.Components.RenderFragment>();
-                foreach (var temp in DetialCommands)
+                foreach (var command in DetialCommands)
                 {
-                    popupToolBar.AddDynamicButton(temp);
+                    popupToolBar.AddDynamicButton(command);
                 }
             }
             base.OnAfterRender(firstRender);
